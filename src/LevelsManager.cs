@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class LevelsManager : MonoBehaviour {
+
+	public GameObject[] levels;
+
+	public void instantiateLevels()
+	{
+		Instantiate(levels[LevelSelection_BikeMaster.SelectedLevel - 1], transform);
+	}
+}

@@ -1,0 +1,5 @@
+public class StaticVariables {
+
+	public static InGameState eGameState;
+	public static string _SceneToLoad = "";
+}

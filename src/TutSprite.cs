@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TutSprite : MonoBehaviour {
+
+	public Sprite[] tutImages;
+}
