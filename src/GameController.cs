@@ -291,6 +291,8 @@ public class GameController : MonoBehaviour
 	}
 
 	public void MultiPlayerFinish(bool isWin){
+		GameOver.SetActive(true);
+		summaryTxts[1].text = isWin ? "You Win" : "You Lose";
 	}
 
 }
