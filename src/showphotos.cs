@@ -19,9 +19,7 @@ public class showphotos : MonoBehaviour {
 	public void ShowImage()
 	{
 		Textures[0] =new Texture2D(Screen.width, Screen.height);
-		// Slot 0 is never written by capture, so this load depends on something else filling
-		// Photosarray[0].
-		Textures[0].LoadImage(capture.Photosarray[0]);
+		Textures[0].LoadImage(capture.Photosarray[1]);
 		// The sprite uses only the lower-left quarter of the texture, for example 960x540 on a
 		// 1920x1080 screen.
 		Spr1 = Sprite.Create(Textures[0], new Rect(0, 0, (Screen.width/2), (Screen.height/2)), new Vector2(0,0));
