@@ -35,7 +35,7 @@ public class capture : MonoBehaviour {
 			tex[Count] = new Texture2D(Mathf.CeilToInt(Screen.width/1.75f), Mathf.CeilToInt(Screen.height), TextureFormat.RGB24, false);
 			yield return new WaitForEndOfFrame();
 			// The image is read after WaitForEndOfFrame so the frame is fully drawn; the strip
-			// starts a quarter of the way across and is width/1.75 wide, for example 1080 out of
+			// starts a quarter of the way across and is width/1.75 wide, for example 1097 out of
 			// 1920 starting at 480.
 			tex[Count].ReadPixels(new Rect(((Screen.width)/4), 0, Screen.width/1.75f, Screen.height), 0,0);
 			tex[Count].Apply();
