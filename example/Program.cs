@@ -23,7 +23,7 @@ Say($"finish: '{game.summaryTxts[0].text}', '{game.summaryTxts[2].text}', reward
 	$"unlocked {PlayerPrefManager.getIntVal(PlayerPrefManager.levelsUnlocked)}, effects at {string.Join(" ", effects)}");
 
 game.GoHome();
-Say($"home: scene {SceneManager.GetActiveScene().name}, next {StaticVariables._SceneToLoad}, controller dropped {!game}, kept object alive {(bool)GameObject.Find("Keeper")}");
+Say($"home: scene {SceneManager.GetActiveScene().name}, next {StaticVariables._SceneToLoad}, controller dropped {!game}, kept object alive {(bool)Scenes.Keeper}");
 
 var tutorial = Scenes.Editor();
 Engine.Run(2.1f);

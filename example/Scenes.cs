@@ -26,6 +26,8 @@ public static class Scenes
 		return c;
 	}
 
+	public static GameObject Keeper;
+
 	public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
 	static GameObject[] Blanks(string name, int count, Transform parent) =>
@@ -48,7 +50,7 @@ public static class Scenes
 		});
 		Make<GameEffectsControler>("GameEffects", e => e.EndParticleEffects = Blanks("Effect", 3, prefabs));
 		Make<BikeUpgrade>("BikeUpgrade", b => b.Bike = Make<Rigidbody2D>("Bike").gameObject);
-		Make<DontDestroy>("Keeper");
+		Keeper = Make<DontDestroy>("Keeper").gameObject;
 		return Make<GameController>("GameController", g =>
 		{
 			var t = g.transform;
@@ -71,6 +73,7 @@ public static class Scenes
 			foreach (var f in typeof(Tutorialhelp).GetFields().Where(f => f.FieldType == typeof(GameObject)))
 				f.SetValue(t, Make<Button>(f.Name, null, t.transform).gameObject);
 			foreach (var n in new[] { "InventoryObj", "InventoryObj", "ThemeObj" }) Make<Button>(n, null, t.Objlistpar.transform);
+			t.okBtn.SetActive(false);
 			t.Inventorylist.AddComponent<ScrollRect>();
 			t.Help_images.AddComponent<Image>();
 			t.Help_images.AddComponent<TutSprite>().tutImages =
