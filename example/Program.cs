@@ -49,6 +49,6 @@ Scenes.Get<Simplemove>("Platform").Startnow();
 foreach (var seconds in new[] { 0.5f, 1f })
 {
 	Engine.Run(seconds);
-	Say($"after {Time.time:0.##} s: " + string.Join(", ", new[] { "Spinner", "Swinger", "Door", "Platform" }.Select(n =>
-		$"{n} turned {GameObject.Find(n).transform.localEulerAngles} at {GameObject.Find(n).transform.position}")));
+	Say($"after {Time.time:0.##} s: " + string.Join(", ", new[] { "Spinner", "Swinger", "Door", "Platform" }.Select(n => GameObject.Find(n).transform).Select(t =>
+		$"{t.name} turned {t.localEulerAngles} at {t.position}")));
 }

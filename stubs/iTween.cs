@@ -34,7 +34,9 @@ public class iTween : MonoBehaviour
 		for (int i = 0; i < tweens.Length; i++)
 		{
 			var w = tweens[i];
-			if (w == null || (w.elapsed += Time.deltaTime) < Arg(w, "delay", 0)) continue;
+			if (w == null) continue;
+			float delay = Arg(w, "delay", 0);
+			if ((w.elapsed += Time.deltaTime) < delay) continue;
 			bool local = w.args["islocal"] is true;
 			if (!w.begun)
 			{
@@ -43,7 +45,7 @@ public class iTween : MonoBehaviour
 				float to(string key, float from) => w.args.ContainsKey(key) ? Arg(w, key, 0) + (w.by ? from : 0) : from;
 				w.to = new Vector3(to("x", w.from.x), to("y", w.from.y), to("z", w.from.z));
 			}
-			float p = (w.elapsed - Arg(w, "delay", 0)) / Arg(w, "time", 1);
+			float p = (w.elapsed - delay) / Arg(w, "time", 1);
 			var loop = w.args["looptype"] as LoopType? ?? LoopType.none;
 			if (loop == LoopType.loop) p %= 1;
 			else if (loop == LoopType.pingPong) p = 1 - Math.Abs(p % 2 - 1);
