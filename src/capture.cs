@@ -32,6 +32,7 @@ public class capture : MonoBehaviour {
 			print("Count" + Count);
 			// Count starts at 1 here, so only slots 1 and 2 get filled and later calls do nothing
 			// until Resetcapture.
+			Destroy(tex[Count]);
 			tex[Count] = new Texture2D(Mathf.CeilToInt(Screen.width/1.75f), Mathf.CeilToInt(Screen.height), TextureFormat.RGB24, false);
 			yield return new WaitForEndOfFrame();
 			// The image is read after WaitForEndOfFrame so the frame is fully drawn; the strip

@@ -18,6 +18,8 @@ public class showphotos : MonoBehaviour {
 	 
 	public void ShowImage()
 	{
+		Destroy(Spr1);
+		Destroy(Textures[0]);
 		Textures[0] =new Texture2D(Screen.width, Screen.height);
 		Textures[0].LoadImage(capture.Photosarray[1]);
 		// The sprite uses only the lower-left quarter of the texture, for example 960x540 on a

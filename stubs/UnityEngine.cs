@@ -15,6 +15,7 @@ namespace UnityEngine
 		internal bool dropped;
 		public static implicit operator bool(Object o) => o is not null && !o.dropped;
 		public static GameObject Instantiate(GameObject original, Transform parent = null) => original.Clone(parent, "(Clone)");
+		public static void Destroy(Object o) { if (o is not null) o.dropped = true; }
 		public static void DontDestroyOnLoad(Object o) => ((o as Component)?.gameObject ?? (GameObject)o).kept = true;
 	}
 
