@@ -46,7 +46,7 @@ public class GameController : MonoBehaviour
 	public static string WonedReward = "0";
 	public static bool isLevelCompleted = false;
 	private static Vector3 lcEffectsPos = Vector3.zero;
-	private float[] zpos = {3.0f , 1.5f, 0, 3.0f , 1.5f, 0};
+	private float[] xOffsets = {3.0f , 1.5f, 0, 3.0f , 1.5f, 0};
 
 	public static GameController Instance;
 
@@ -74,10 +74,10 @@ public class GameController : MonoBehaviour
 
 		GameObject levelsHolder=GameObject.Find("AllLevelsHolder");
 
-		levelsHolder.transform.GetChild(0).transform.gameObject.SetActive(true);
+		levelsHolder.transform.GetChild(0).gameObject.SetActive(true);
 		// Expects an object named AllLevelsHolder with a LevelsManager on its first child; if it
 		// is not there, this throws.
-		levelsHolder.transform.GetChild(0).transform.GetComponent<LevelsManager>().instantiateLevels();
+		levelsHolder.transform.GetChild(0).GetComponent<LevelsManager>().instantiateLevels();
 
 		StaticVariables.eGameState = InGameState.GamePlay;
 	}
@@ -213,7 +213,7 @@ public class GameController : MonoBehaviour
 				if(!DailyChallangePage_BM.isDailyChalLevelPlaying)	 
 				{ 
 					recentlyUnlockedLevel++;
-					WonedReward = "" + 2000 + "";
+					WonedReward = "2000";
 				}
 			}
 		}
@@ -277,7 +277,7 @@ public class GameController : MonoBehaviour
 		while (i < 3)
 		{
 			GameObject eff = Instantiate (GameEffectsControler.instance.EndParticleEffects[i]);
-			eff.transform.position = lcEffectsPos - new Vector3 (zpos[i],0,0);
+			eff.transform.position = lcEffectsPos - new Vector3 (xOffsets[i],0,0);
 			yield return new WaitForSeconds (0.5f);
 			i++;
 		}
