@@ -12,7 +12,7 @@ public class Rotateobj : MonoBehaviour {
 		{
 			// With Isrotate the object spins by Value on the named axis every Timetofinish seconds
 			// and repeats forever through iTween's loop.
-			iTween.RotateBy(this.gameObject, iTween.Hash("" + Axisname, Value,"time",Timetofinish, "easetype", "Linear", "islocal", true, "loopType", iTween.LoopType.loop));
+			iTween.RotateBy(this.gameObject, iTween.Hash(Axisname, Value,"time",Timetofinish, "easetype", "Linear", "islocal", true, "loopType", iTween.LoopType.loop));
 		}
 		else
 		{
@@ -26,13 +26,13 @@ public class Rotateobj : MonoBehaviour {
 	/// </summary>
 	void Rotate1()
 	{
-		iTween.RotateTo(this.gameObject, iTween.Hash("" + Axisname, Value,"time",Timetofinish, "easetype", "Linear", "islocal", true, "loopType", iTween.LoopType.pingPong));
+		iTween.RotateTo(this.gameObject, iTween.Hash(Axisname, Value,"time",Timetofinish, "easetype", "Linear", "islocal", true, "loopType", iTween.LoopType.pingPong));
 		Invoke("Rotate2",Timetofinish + 0.25f);
 	}
 
 	void Rotate2()
 	{
-		iTween.RotateTo(this.gameObject, iTween.Hash("" + Axisname, -Value,"time",Timetofinish, "easetype", "Linear", "islocal", true, "loopType", iTween.LoopType.pingPong));
+		iTween.RotateTo(this.gameObject, iTween.Hash(Axisname, -Value,"time",Timetofinish, "easetype", "Linear", "islocal", true, "loopType", iTween.LoopType.pingPong));
 		Invoke("Rotate1",Timetofinish + 0.25f);
 	}
 	void Update () 

@@ -16,7 +16,7 @@ public class Rotatobjectto : MonoBehaviour {
 	void Startnow () 
 	{
 		Debug.Log("rotate?? ");
-		iTween.RotateTo(this.gameObject, iTween.Hash("" + Axisname, Anglevalue,"time",Timetofinish, "delay", delayvalue,"easetype", "Linear", "islocal", true));
+		iTween.RotateTo(this.gameObject, iTween.Hash(Axisname, Anglevalue,"time",Timetofinish, "delay", delayvalue,"easetype", "Linear", "islocal", true));
 
 		if(MoveX)
 		{

@@ -12,6 +12,6 @@ public class Simplemove : MonoBehaviour {
 	public void Startnow(){
 		// With islocal the target is a position relative to the parent, and only the named axis
 		// changes.
-		iTween.MoveTo(this.gameObject,  iTween.Hash(""+Axisname, Valuetomove,"time",timetofinish, "delay", delayvalue, "islocal",true)); 
+		iTween.MoveTo(this.gameObject,  iTween.Hash(Axisname, Valuetomove,"time",timetofinish, "delay", delayvalue, "islocal",true)); 
 	}
 }
