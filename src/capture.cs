@@ -33,12 +33,12 @@ public class capture : MonoBehaviour {
 			// Count starts at 1 here, so only slots 1 and 2 get filled and later calls do nothing
 			// until Resetcapture.
 			Destroy(tex[Count]);
-			tex[Count] = new Texture2D(Mathf.CeilToInt(Screen.width/1.75f), Mathf.CeilToInt(Screen.height), TextureFormat.RGB24, false);
+			tex[Count] = new Texture2D(Mathf.CeilToInt(Screen.width/1.75f), Screen.height, TextureFormat.RGB24, false);
 			yield return new WaitForEndOfFrame();
 			// The image is read after WaitForEndOfFrame so the frame is fully drawn; the strip
 			// starts a quarter of the way across and is width/1.75 wide, for example 1097 out of
 			// 1920 starting at 480.
-			tex[Count].ReadPixels(new Rect(((Screen.width)/4), 0, Screen.width/1.75f, Screen.height), 0,0);
+			tex[Count].ReadPixels(new Rect(Screen.width/4, 0, Screen.width/1.75f, Screen.height), 0,0);
 			tex[Count].Apply();
 			Photosarray[Count] = tex[Count].EncodeToPNG();
 			if(Snap)
